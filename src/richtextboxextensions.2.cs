@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace BelteTia
+{
+    [global::Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute()]
+    public sealed class RichTextBoxExtensions
+    {
+        /// <summary>
+        /// Yields lines start through end. Every line but the last gets "\n" added back, and
+        /// iteration stops at the last line even if end is beyond it.
+        /// </summary>
+        public static IEnumerable<string> GetLinesInfoByRange(RichTextBox rtb, int start, int end)
+        {
+            if (rtb == null)
+            {
+                throw new ArgumentNullException("rtb");
+            }
+
+            string[] lines = null;
+
+            // Lines is read once into a local copy, so later edits to the box do not change what
+            // is yielded.
+            lines = rtb.Lines;
+            for (int i = start; i <= end; i++)
+            {
+                if (i < (lines.Length - 1))
+                {
+                    yield return lines[i] + "\n";
+                }
+                else
+                {
+                    yield return lines[i];
+                    yield break;
+                }
+            }
+        }
+
+        public static IEnumerable<string> GetSelectedLinesInfo(RichTextBox rtb)
+        {
+            if (rtb == null)
+            {
+                throw new ArgumentNullException("rtb");
+            }
+
+            string[] lines = rtb.Lines;
+            // Both ends are turned from character positions into line numbers; the end uses the
+            // position just past the selection.
+            int selectionStart = rtb.GetLineFromCharIndex(rtb.SelectionStart);
+            int selectionEnd = rtb.GetLineFromCharIndex(rtb.SelectionStart + rtb.SelectionLength);
+            // An empty or single-line selection, or one whose end position is past the length of
+            // its end line, is widened to include the next line.
+            if ((selectionEnd == selectionStart) || ((rtb.SelectionStart + rtb.SelectionLength) > lines[selectionEnd].Length))
+            {
+                selectionEnd = selectionStart + 1;
+            }
+
+            for (int i = selectionStart; i <= selectionEnd; i++)
+            {
+                // Every yielded line ends with "\n", including the last one.
+                yield return lines[i] + "\n";
+            }
+        }
+    }
+}
