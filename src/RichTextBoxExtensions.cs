@@ -9,7 +9,7 @@ using BelteTia.Text;
 
 namespace BelteTia
 {
-    public static class RichTextBoxExtensions
+    public static partial class RichTextBoxExtensions
     {
         private static IEnumerable<string> GetMoveUpText(string[] lines, int sl, int el)
         {

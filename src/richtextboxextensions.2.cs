@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace BelteTia
 {
     [global::Microsoft.VisualBasic.CompilerServices.StandardModuleAttribute()]
-    public sealed class RichTextBoxExtensions
+    public static partial class RichTextBoxExtensions
     {
         /// <summary>
         /// Yields lines start through end. Every line but the last gets "\n" added back, and
