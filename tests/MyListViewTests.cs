@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
@@ -11,6 +12,11 @@ namespace BelteTia.Tests
             public void ClickColumn(int column)
             {
                 OnColumnClick(new ColumnClickEventArgs(column));
+            }
+
+            public void Press(ColumnClickEventArgs e)
+            {
+                OnColumnClick(e);
             }
 
             public string[] Column(int column)
@@ -39,6 +45,20 @@ namespace BelteTia.Tests
                 list.ClickColumn(0);
                 Assert.Equal(new[] { "anna", "bob", "carl" }, list.Column(0));
             }
+        }
+
+        [Fact]
+        public void CustomSorterIsNullWithoutASorterOrWithAForeignComparer()
+        {
+            var list = new ClickableListView();
+            list.Columns.Add("Name");
+            list.Items.Add("b");
+            list.Items.Add("a");
+            Assert.Null(list.CustomListViewItemSorter);
+
+            list.ListViewItemSorter = StringComparer.Ordinal;
+            Assert.Null(list.CustomListViewItemSorter);
+            Assert.Throws<ArgumentNullException>(() => list.Press(null));
         }
     }
 }
