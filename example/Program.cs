@@ -36,7 +36,7 @@ namespace BelteTia.Example
             layout.Controls.Add(grid, 0, 0);
 
             // A header click on the list view sorts by that column, a second click reverses.
-            var list = new MyListView { Dock = DockStyle.Fill, HeaderStyle = ColumnHeaderStyle.Clickable };
+            var list = new MyListView { Dock = DockStyle.Fill };
             list.Columns.Add("Fruit", 120);
             list.Columns.Add("Colour", 120);
             list.Items.Add(new ListViewItem(new[] { "pear", "green" }));

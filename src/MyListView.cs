@@ -9,7 +9,7 @@ namespace BelteTia
         {
             View = View.Details;
             MultiSelect = false;
-            HeaderStyle = ColumnHeaderStyle.Nonclickable;
+            HeaderStyle = ColumnHeaderStyle.Clickable;
             DoubleBuffered = true;
             BorderStyle = BorderStyle.FixedSingle;
         }

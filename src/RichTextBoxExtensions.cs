@@ -628,7 +628,7 @@ namespace BelteTia
 
             int index = charIndex;
 
-            if ((GetLineStartIndex(rtb, index) == index) && rtb.SelectionLength > 0)
+            if ((GetLineStartIndex(rtb, index) == index) && rtb.SelectionLength > 0 && index == GetSelectionEnd(rtb))
             {
                 index--;
             }

@@ -49,11 +49,11 @@ namespace BelteTia
             // position just past the selection.
             int selectionStart = rtb.GetLineFromCharIndex(rtb.SelectionStart);
             int selectionEnd = rtb.GetLineFromCharIndex(rtb.SelectionStart + rtb.SelectionLength);
-            // An empty or single-line selection, or one whose end position is past the length of
-            // its end line, is widened to include the next line.
-            if ((selectionEnd == selectionStart) || ((rtb.SelectionStart + rtb.SelectionLength) > lines[selectionEnd].Length))
+            // An empty or single-line selection, or one whose end position is past the last
+            // character of its end line, is widened to include the next line, if there is one.
+            if ((selectionEnd == selectionStart) || ((rtb.SelectionStart + rtb.SelectionLength) > GetLastCharIndexFromLine(rtb, selectionEnd)))
             {
-                selectionEnd = selectionStart + 1;
+                selectionEnd = Math.Min(selectionStart + 1, lines.Length - 1);
             }
 
             for (int i = selectionStart; i <= selectionEnd; i++)

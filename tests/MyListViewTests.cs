@@ -38,6 +38,8 @@ namespace BelteTia.Tests
 
             using (Shown.Show(list))
             {
+                // Windows raises ColumnClick only for clickable headers; Mono raises it for any.
+                Assert.Equal(ColumnHeaderStyle.Clickable, list.HeaderStyle);
                 list.ClickColumn(1);
                 Assert.Equal(new[] { "Bern", "Oslo", "Rome" }, list.Column(1));
                 list.ClickColumn(1);

@@ -165,9 +165,9 @@ namespace BelteTia.Tests
 
             _rtb.Select(8, 2);
             Assert.Equal(RichTextBoxExtensions.GetIndexLocation(_rtb, 10, 0), RichTextBoxExtensions.GetSelectionEndLocation(_rtb));
-            Assert.Equal(RichTextBoxExtensions.GetIndexLocation(_rtb, 6, 0), RichTextBoxExtensions.GetIndexLocation(_rtb, 7, 0));
-            _rtb.Select(8, 0);
             Assert.True(RichTextBoxExtensions.GetIndexLocation(_rtb, 7, 0).Y > RichTextBoxExtensions.GetIndexLocation(_rtb, 6, 0).Y);
+            _rtb.Select(7, 6);
+            Assert.Equal(_rtb.GetPositionFromCharIndex(7).Y + _rtb.Font.Height, RichTextBoxExtensions.GetSelectionStartLocation(_rtb).Y);
 
             Point point = _rtb.GetPositionFromCharIndex(9);
             Cursor.Position = _rtb.PointToScreen(new Point(point.X + 1, point.Y + 2));
@@ -182,6 +182,11 @@ namespace BelteTia.Tests
 
             _rtb.Select(2, 0);
             Assert.Equal(new[] { "alpha\n", "beta\n" }, RichTextBoxExtensions.GetSelectedLinesInfo(_rtb));
+            _rtb.Select(1, 13);
+            Assert.Equal(new[] { "alpha\n", "beta\n", "gamma\n" }, RichTextBoxExtensions.GetSelectedLinesInfo(_rtb));
+            _rtb.Select(12, 0);
+            Assert.Equal(new[] { "gamma\n" }, RichTextBoxExtensions.GetSelectedLinesInfo(_rtb));
+            Assert.Empty(RichTextBoxExtensions.GetSelectedLinesInfo(new RichTextBox()));
         }
 
         [Fact]
