@@ -212,14 +212,12 @@ namespace BelteTia
 
         public static void ResetZoom(RichTextBox rtb)
         {
-            const int EM_SETZOOM = 0x04E1;
-
             if (rtb == null)
             {
                 throw new ArgumentNullException("rtb");
             }
 
-            NativeMethods.SendMessage(rtb.Handle, EM_SETZOOM, new IntPtr(1), new IntPtr(1));
+            NativeMethods.SendMessage(rtb.Handle, NativeMethods.EM_SETZOOM, new IntPtr(1), new IntPtr(1));
         }
 
         public static bool IsLineSelected(RichTextBox rtb, int lineIndex)
