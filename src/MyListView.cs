@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Windows.Forms;
 
 namespace BelteTia
@@ -63,7 +62,7 @@ namespace BelteTia
             }
             set
             {
-                ((ListView)this).ListViewItemSorter = (IComparer)value;
+                ListViewItemSorter = value;
             }
         }
     }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 
 namespace BelteTia
 {
@@ -29,10 +28,10 @@ namespace BelteTia
             {
                 // Comparer.Default needs values that implement IComparable. Nulls compare as
                 // smaller than any value.
-                return Comparer.Default.Compare(RuntimeHelpers.GetObjectValue(this._propertyInfo.GetValue(x, null)), RuntimeHelpers.GetObjectValue(this._propertyInfo.GetValue(y, null)));
+                return Comparer.Default.Compare(this._propertyInfo.GetValue(x, null), this._propertyInfo.GetValue(y, null));
             }
             // Descending order just swaps the arguments, so equal values still compare as zero.
-            return Comparer.Default.Compare(RuntimeHelpers.GetObjectValue(this._propertyInfo.GetValue(y, null)), RuntimeHelpers.GetObjectValue(this._propertyInfo.GetValue(x, null)));
+            return Comparer.Default.Compare(this._propertyInfo.GetValue(y, null), this._propertyInfo.GetValue(x, null));
         }
 
         int IComparer<T>.Compare(T x, T y)

@@ -632,7 +632,7 @@ namespace BelteTia
             }
 
             System.Drawing.Point point = rtb.GetPositionFromCharIndex(index);
-            point.Offset(0, (int)Math.Round((float)(rtb.Font.Height * rtb.ZoomFactor)) + verticalOffset);
+            point.Offset(0, (int)Math.Round(rtb.Font.Height * rtb.ZoomFactor) + verticalOffset);
             return point;
         }
 
@@ -672,7 +672,7 @@ namespace BelteTia
             p = rtb.PointToScreen(rtb.GetPositionFromCharIndex(index));
             if (clientRectangleS.Contains(p))
             {
-                p.Offset(0, (int)Math.Round((float)(rtb.Font.Height * rtb.ZoomFactor)));
+                p.Offset(0, (int)Math.Round(rtb.Font.Height * rtb.ZoomFactor));
                 return clientRectangleS.Contains(p);
             }
             else
