@@ -50,7 +50,7 @@ namespace BelteTia
                         // CurrentCell must be a visible cell, so the first visible cell is used; a
                         // row with no visible cells keeps its selection without moving
                         // CurrentCell.
-                        for (int i = 0, loopTo = (row.Cells.Count - 1); i <= loopTo; i++)
+                        for (int i = 0; i < row.Cells.Count; i++)
                         {
                             if (row.Cells[i].Visible)
                             {

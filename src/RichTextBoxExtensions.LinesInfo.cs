@@ -18,11 +18,9 @@ namespace BelteTia
                 throw new ArgumentNullException("rtb");
             }
 
-            string[] lines = null;
-
             // Lines is read once into a local copy, so later edits to the box do not change what
             // is yielded.
-            lines = rtb.Lines;
+            string[] lines = rtb.Lines;
             for (int i = start; i <= end; i++)
             {
                 if (i < (lines.Length - 1))

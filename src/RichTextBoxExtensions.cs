@@ -358,7 +358,7 @@ namespace BelteTia
             {
                 int k = 0;
 
-                for (int i = 0, loopTo = lines.Length - 1; i <= loopTo; i++)
+                for (int i = 0; i < lines.Length; i++)
                 {
                     k += lines[i].Length;
                     if (k >= index)
