@@ -504,7 +504,7 @@ namespace BelteTia
                 int index = rtb.SelectionStart + rtb.SelectionLength;
 
                 int lineStart = GetLineFromCharIndexModified(rtb, rtb.SelectionStart);
-                int index2 = GetFirstCharIndexFromLineModified(rtb, lineStart);
+                int startIndex = GetFirstCharIndexFromLineModified(rtb, lineStart);
 
                 int lineEnd = GetLineFromCharIndexModified(rtb, index);
 
@@ -514,7 +514,7 @@ namespace BelteTia
                     lineEnd -= 1;
                 }
 
-                rtb.Select(index2, GetLastCharIndexFromLine(rtb, lineEnd) - index2);
+                rtb.Select(startIndex, GetLastCharIndexFromLine(rtb, lineEnd) - startIndex);
 
                 return lineEnd - lineStart;
             }
